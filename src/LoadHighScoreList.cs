@@ -7,11 +7,12 @@ public class LoadHighScoreList : MonoBehaviour {
 
 	public Text charText;
 	
-	String path = Application.persistentDataPath + "HighScore.dat";
+	String path;
 	String readText;
 	
 	// Use this for initialization
 	void Start () {
+		path = Path.Combine (Application.persistentDataPath, "HighScore.dat");
 		DisplayValues ();
 	}
 

@@ -14,8 +14,8 @@ using Object = UnityEngine.Object;
 // One test for each job of shared/JOBS.md, then the branches they rest on; all on the host's scenes.
 public class JobTests {
 
-	static readonly string dir = Path.Combine (Path.GetTempPath (), "shooter-tests") + "/";
-	static readonly string highScore = dir + "HighScore.dat";
+	static readonly string dir = Path.Combine (Path.GetTempPath (), "shooter-tests");
+	static readonly string highScore = Path.Combine (dir, "HighScore.dat");
 
 	public JobTests () {
 		Directory.CreateDirectory (dir);

@@ -55,7 +55,9 @@ namespace UnityEngine {
 
 		// A RectTransform takes the place of the Transform.
 		public Component AddComponent (Type type) {
-			var c = (Component)Activator.CreateInstance (type);
+			Application.constructing = true;
+			Component c;
+			try { c = (Component)Activator.CreateInstance (type); } finally { Application.constructing = false; }
 			c.gameObject = this;
 			if (c is Transform t) { components.Remove (transform); transform = t; }
 			components.Add (c);
@@ -174,7 +176,11 @@ namespace UnityEngine {
 	}
 
 	public static class Application {
-		public static string persistentDataPath => Environment.GetEnvironmentVariable ("PERSISTENT_DATA_PATH") ?? System.IO.Path.GetTempPath ();
+		// Like Unity's: no separator at the end, and not to be read while a component is constructed.
+		internal static bool constructing;
+		public static string persistentDataPath => constructing
+			? throw new InvalidOperationException ("persistentDataPath can't be read in a constructor or field initializer; read it in Awake or Start")
+			: System.IO.Path.TrimEndingDirectorySeparator (Environment.GetEnvironmentVariable ("PERSISTENT_DATA_PATH") ?? System.IO.Path.GetTempPath ());
 		public static event Action quitting;
 		public static void Quit () => quitting?.Invoke ();
 	}
