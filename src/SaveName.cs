@@ -7,11 +7,9 @@ public class SaveName : MonoBehaviour {
 
 	public Text nameText;
 
-	String path;
-
 	void OnMouseUp()
 	{
-		path = Path.Combine (Application.persistentDataPath, "HighScore.dat");
+		String path = Path.Combine (Application.persistentDataPath, "HighScore.dat");
 		int score = PlayerPrefs.GetInt ("PlayerScorePref");
 		// The best player stays unless this score beats the saved one; LoadHighScoreList reads the same layout.
 		if (File.Exists (path)) {
