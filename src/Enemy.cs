@@ -42,10 +42,10 @@ public class Enemy : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D obj){
 		// Hits are matched by GameObject name, so renaming a prefab breaks these checks.
-		string collider = (obj.gameObject.name);
+		string collider = obj.gameObject.name;
 		if (collider == "bullet(Clone)") {
 			GameObject.Find("Robbanas").GetComponent<AudioSource>().Play();
-			GameObject Boom = (GameObject)Instantiate (Explosion, transform.position, Quaternion.identity);
+			GameObject Boom = Instantiate (Explosion, transform.position, Quaternion.identity);
 			Destroy (Boom, 4);
 
 			// Destroy takes effect at frame end, so the score update below still runs.

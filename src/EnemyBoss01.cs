@@ -75,7 +75,7 @@ public class EnemyBoss01 : MonoBehaviour {
 	}
 
 	void OnTriggerEnter2D(Collider2D obj){
-		string collider = (obj.gameObject.name);
+		string collider = obj.gameObject.name;
 		
 		if (collider == "bullet(Clone)") {
 			// Every hit destroys the bullet so one shot counts once, and gives one point.
@@ -91,7 +91,7 @@ public class EnemyBoss01 : MonoBehaviour {
 			else {
 				// The hit at 1 health destroys the boss and still gives one point.
 				GameObject.Find("Robbanas").GetComponent<AudioSource>().Play();
-				GameObject Boom = (GameObject)Instantiate (Explosion, transform.position, Quaternion.identity);
+				GameObject Boom = Instantiate (Explosion, transform.position, Quaternion.identity);
 				Destroy (Boom, 4);
 				
 				GameObject.Find("PlayerScore").GetComponent<Szamolo>().eredmeny ++;

@@ -21,11 +21,11 @@ public class PlaneBomb : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter2D(Collider2D obj){
-		string collider = (obj.gameObject.name);
+		string collider = obj.gameObject.name;
 		// Shot down: explosion kept 4 seconds, bomb and bullet removed, ENEMY_score added.
 		if (collider == "bullet(Clone)") {
 			GameObject.Find("Robbanas").GetComponent<AudioSource>().Play();
-			GameObject Boom = (GameObject)Instantiate (Explosion, transform.position, Quaternion.identity);
+			GameObject Boom = Instantiate (Explosion, transform.position, Quaternion.identity);
 			Destroy (Boom, 4);
 			
 			Destroy (gameObject);

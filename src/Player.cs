@@ -63,7 +63,7 @@ public class Player : MonoBehaviour {
 	}
 
 	void OnTriggerEnter2D(Collider2D obj){
-		string collider = (obj.gameObject.name);
+		string collider = obj.gameObject.name;
 		
 		//HealthBox
 		if (collider == "HealthBox(Clone)") {

@@ -39,10 +39,10 @@ public class Spitfire : MonoBehaviour {
 	}
 
 	void OnTriggerEnter2D(Collider2D obj){
-		string collider = (obj.gameObject.name);
+		string collider = obj.gameObject.name;
 		if (collider == "bullet(Clone)") {
 			GameObject.Find("Robbanas").GetComponent<AudioSource>().Play();
-			GameObject Boom = (GameObject)Instantiate (Explosion, transform.position, Quaternion.identity);
+			GameObject Boom = Instantiate (Explosion, transform.position, Quaternion.identity);
 			Destroy (Boom, 4);
 			
 			Destroy (gameObject);
