@@ -8,7 +8,7 @@ public class Player : MonoBehaviour {
 	
 	public float cur_Health;
 	
-	const float xpos = -12.4f;
+	const float ypos = -12.4f;
 	public GameObject Explosion;
 	
 	Vector3 playerPos;
@@ -28,8 +28,8 @@ public class Player : MonoBehaviour {
 		// Horizontal axis times PlayerSpeed gives the step this frame; x is clamped to ±29.
 		float xNew = transform.position.x + Input.GetAxis ("Horizontal") * PlayerSpeed;
 		
-		// y is pinned to xpos (-12.4) and z to 0, so only x ever moves.
-		playerPos = new Vector3 (Mathf.Clamp(xNew, -29f, 29f), xpos, 0);
+		// y is pinned to ypos and z to 0, so only x ever moves.
+		playerPos = new Vector3 (Mathf.Clamp(xNew, -29f, 29f), ypos, 0);
 		
 		transform.position = playerPos;
 		
