@@ -29,11 +29,7 @@ public class EnemyBoss01 : MonoBehaviour {
 	private float nextFire;
 	// Use this for initialization
 	void Start () {
-		
-		Vector3 temp = transform.position;
 		mySpriteR = gameObject.GetComponent<SpriteRenderer>();
-		
-		temp.y = temp.y + 1;
 	}
 	
 	// Update is called once per frame

@@ -54,10 +54,9 @@ public class Player : MonoBehaviour {
 			StartCoroutine(PlayerExplosion());
 			Destroy (gameObject);
 
-			int temp = GameObject.Find("PlayerScore").GetComponent<Szamolo>().eredmeny;
 			// Final score goes to PlayerPrefs before SaveNameScene loads, so that scene can read
 			// it.
-			PlayerPrefs.SetInt("PlayerScorePref", temp);
+			PlayerPrefs.SetInt("PlayerScorePref", GameObject.Find("PlayerScore").GetComponent<Szamolo>().eredmeny);
 			SceneManager.LoadScene ("SaveNameScene");
 		}
 	}
